@@ -11,6 +11,8 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.Globalization;
 using System.Resources;
+using Updater;
+using File = System.IO.File;
 
 namespace CheckerUpdate
 {

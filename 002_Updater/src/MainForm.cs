@@ -791,7 +791,7 @@ namespace Updater
 
                 Update filesList = GetUpdateFile(Path.Combine(appInfo.installpath, "updateFromFile\\files.xml"));
 
-                if (!checkProgramUpdate(filesList, updaterInfo))
+                if (!checkProgramUpdate(filesList, appInfo))
                 {
                     return false;
                 }
@@ -859,6 +859,7 @@ namespace Updater
         public void FinishWebRequest(IAsyncResult result)
         {
             HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse;
+            response.Close();
         }
 
         private void ProgressUpdateNotify(Update update)
