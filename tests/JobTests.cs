@@ -23,7 +23,7 @@ namespace UpdateSystem.Tests
 
         private void WriteApp(string version)
         {
-            Tools.Write(In("app", "app.xml"), Tools.AppXml("Demo", version, "Demo.exe"));
+            Tools.Write(In("app", "app.xml"), Tools.AppXml(version));
             Tools.Write(In("app", "readme.txt"), "v1");
         }
 
@@ -37,7 +37,7 @@ namespace UpdateSystem.Tests
         {
             Tools.Write(In("releases", "Demo", "2", "readme.txt"), "v2");
             WriteApp("1.0.0.1");
-            Tools.Write(In("latest", "app.xml"), Tools.AppXml("Demo", "1.0.0.2", "Demo.exe"));
+            Tools.Write(In("latest", "app.xml"), Tools.AppXml("1.0.0.2"));
 
             using (new Servers(In("releases"), "HTTP"))
             {

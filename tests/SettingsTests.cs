@@ -25,7 +25,7 @@ namespace UpdateSystem.Tests
         {
             string folder = Tools.NewFolder();
             string file = Path.Combine(folder, "app.xml");
-            Tools.Write(file, Tools.AppXml("Demo", "1.0.0.4", "Demo.exe").Replace("<installpath />", "<installpath>/no/such/folder</installpath>"));
+            Tools.Write(file, Tools.AppXml("1.0.0.4").Replace("<installpath />", "<installpath>/no/such/folder</installpath>"));
 
             ApplicationInfo appInfo = MainForm.GetAppInfo(file);
 

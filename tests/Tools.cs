@@ -33,10 +33,10 @@ namespace UpdateSystem.Tests
             return BitConverter.ToString(SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLower();
         }
 
-        public static string AppXml(string appname, string version, string exename)
+        public static string AppXml(string version)
         {
-            return "<ApplicationInfo><appname>" + appname + "</appname><appfullname>Program " + appname + "</appfullname><version>" + version
-                + "</version><installpath /><exename>" + exename + "</exename><restart>false</restart></ApplicationInfo>";
+            return "<ApplicationInfo><appname>Demo</appname><appfullname>Program Demo</appfullname><version>" + version
+                + "</version><installpath /><exename>Demo.exe</exename><restart>false</restart></ApplicationInfo>";
         }
 
         // kopia programów, bo Updater zapisuje obok siebie app.xml i logfile.txt

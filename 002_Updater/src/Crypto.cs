@@ -18,18 +18,10 @@ namespace Updater
 
             using (Rfc2898DeriveBytes derive = new Rfc2898DeriveBytes(sharedSecret, salt, Iterations))
             using (Aes aes = Aes.Create())
+            using (ICryptoTransform decryptor = aes.CreateDecryptor(derive.GetBytes(32), derive.GetBytes(16)))
             {
-                byte[] keyIv = derive.GetBytes(48);
-                byte[] key = new byte[32];
-                byte[] iv = new byte[16];
-                Array.Copy(keyIv, 0, key, 0, 32);
-                Array.Copy(keyIv, 32, iv, 0, 16);
-
-                using (ICryptoTransform decryptor = aes.CreateDecryptor(key, iv))
-                {
-                    byte[] plain = decryptor.TransformFinalBlock(data, 16, data.Length - 16);
-                    return Encoding.UTF8.GetString(plain);
-                }
+                byte[] plain = decryptor.TransformFinalBlock(data, 16, data.Length - 16);
+                return Encoding.UTF8.GetString(plain);
             }
         }
     }

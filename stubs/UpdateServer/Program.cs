@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
 using Updater;
@@ -118,7 +117,7 @@ namespace UpdateServer
                 f.filename = Path.GetFileName(relative);
                 f.destpath = subfolder.Replace('/', '\\');
                 f.ftppath = "/" + program + "/" + version + "/" + (subfolder.Length > 0 ? subfolder.Replace('\\', '/') + "/" : "");
-                f.sha1 = BitConverter.ToString(SHA1.Create().ComputeHash(System.IO.File.ReadAllBytes(file))).Replace("-", "").ToLower();
+                f.sha1 = MainForm.GetSHA1Hash(file);
                 f.isexe = f.filename.EndsWith(".exe", StringComparison.OrdinalIgnoreCase);
                 update.filesList.Add(f);
                 size += new FileInfo(file).Length;
