@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using System.Xml.Serialization;
@@ -95,6 +98,18 @@ namespace UpdateSystem.Tests
             Assert.Equal("exe v1", File.ReadAllText(In("app", "Demo.exe_old")));
             Assert.False(File.Exists(In("app", "old.txt")));
             Assert.False(Directory.Exists(In("app", "update2")) || Directory.Exists(In("app", "update3")));
+        }
+
+        [Fact]
+        public void Notification_answered_with_an_error_status_does_not_throw()
+        {
+            using (new Servers(In("releases"), "HTTP"))
+            {
+                MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm)); // bez konstruktora, który czyta argumenty programu
+                GC.SuppressFinalize(form);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://update.example/pub/Demo/2/missing.txt");
+                form.FinishWebRequest(request.BeginGetResponse(null, request));
+            }
         }
 
         [Fact]

@@ -216,7 +216,7 @@ namespace CheckerUpdate
                         operatingSystem = "95";  
                         break;  
                     case 10:
-                        if (version.Revision.ToString() == "2222A")  
+                        if (version.Build == 2222)  
                             operatingSystem = "98SE";  
                         else operatingSystem = "98";  
                         break;  
@@ -528,6 +528,7 @@ namespace CheckerUpdate
             DialogResult result = DialogResult.Cancel;
             Form form = new UpdateDetails(globalAppVersion);
             result = form.ShowDialog();
+            form.Dispose();
             TopMost = true;
         }
     }

@@ -225,11 +225,12 @@ namespace Updater
                     if (CancelApp == true)
                         CancelUpdate(updateInfo, resultVersion);
 
-                    if (i == 5)
+                    if (i == 5 && CheckDownloadFiles(System.IO.Path.Combine(appInfo.installpath, "update" + resultVersion.version.ToString() + "\\"), updateInfo) == false)
                     {
                         String text = LocRM.GetString("strFileCheckSumError");
                         UpdateLog("Problem z suma kontrolna plików pobieranych w czasie update'u.");
                         setText(text);
+                        throw new Exception(text);
                     }
 
                     setText(LocRM.GetString("strCopyingFiles"));
@@ -858,8 +859,16 @@ namespace Updater
 
         public void FinishWebRequest(IAsyncResult result)
         {
-            HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse;
-            response.Close();
+            try
+            {
+                HttpWebResponse response = (result.AsyncState as HttpWebRequest).EndGetResponse(result) as HttpWebResponse;
+                response.Close();
+            }
+            catch (WebException ex)
+            {
+                if (ex.Response != null)
+                    ex.Response.Close();
+            }
         }
 
         private void ProgressUpdateNotify(Update update)
@@ -963,7 +972,7 @@ namespace Updater
                 if (CancelApp == true)
                     CancelUpdate(updateInfo, resultVersion);
 
-                if (i == 5)
+                if (i == 5 && CheckDownloadFiles(System.IO.Path.Combine(appInfo.installpath, "update" + resultVersion.version.ToString() + "\\"), updateInfo) == false)
                 {
                     String text = LocRM.GetString("strFileCheckSumError");
                     UpdateLog("Problem z suma kontrolna plików pobieranych w czasie update'u.");
@@ -1084,9 +1093,9 @@ namespace Updater
                     req.Credentials = CredentialCache.DefaultCredentials;
                     HttpWebResponse response;
 
-                    response = (HttpWebResponse)req.GetResponse();
                     req.Timeout = 10000;
                     req.AllowWriteStreamBuffering = false;
+                    response = (HttpWebResponse)req.GetResponse();
                     response = (HttpWebResponse)req.GetResponse();
                     responseStream = response.GetResponseStream();
                 }
@@ -1205,6 +1214,9 @@ namespace Updater
             }
             else if (e.Error != null)
             {
+                UpdateLog(e.Error.ToString());
+                MessageBox.Show(LocRM.GetString("strDownloadFilesUpdateWebError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Environment.Exit(-1);
                 return;
             }
             else
@@ -1241,6 +1253,7 @@ namespace Updater
                         count++;
                     }
                 }
+                z.Close();
                 long actualByte = 0;
                 FileStream stream = new FileStream(sourcePath, FileMode.Open, FileAccess.Read);
 
@@ -1251,7 +1264,9 @@ namespace Updater
                     ZipEntry theEntry;
                     while ((theEntry = zipInputStream.GetNextEntry()) != null)
                     {
-                        string displayFilePath = Path.Combine(destPath, theEntry.Name);
+                        string displayFilePath = Path.GetFullPath(Path.Combine(destPath, theEntry.Name));
+                        if (!displayFilePath.StartsWith(destPath + Path.DirectorySeparatorChar))
+                            throw new Exception("Plik archiwum poza katalogiem aktualizacji: " + theEntry.Name);
                         string fileDirectory = Path.GetDirectoryName(displayFilePath);
                         if (!(String.IsNullOrEmpty(fileDirectory) || Directory.Exists(fileDirectory)))
                         {
