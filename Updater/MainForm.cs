@@ -44,11 +44,11 @@ namespace Updater
             if (commandArgs.Length == 4 || commandArgs.Length == 5)
             {
                 if (commandArgs[3].CompareTo("SILENT") == 0)
-                    SILENT_MODE = global::Updater.SILENT_MODE.SILENT;
+                    SILENT_MODE = SILENT_MODE.SILENT;
                 else if (commandArgs[3].CompareTo("NOSILENT") == 0)
-                    SILENT_MODE = global::Updater.SILENT_MODE.NOSILENT;
+                    SILENT_MODE = SILENT_MODE.NOSILENT;
                 else if (commandArgs[3].CompareTo("FROMFILE") == 0)
-                    SILENT_MODE = global::Updater.SILENT_MODE.FROMFILE;
+                    SILENT_MODE = SILENT_MODE.FROMFILE;
             }
 
             if (commandArgs.Length == 5)
@@ -73,7 +73,7 @@ namespace Updater
             CheckInternetConnection();
             InitializeComponent();
             
-            if (SILENT_MODE == global::Updater.SILENT_MODE.FROMFILE)
+            if (SILENT_MODE == SILENT_MODE.FROMFILE)
             {
                 DialogResult openDialogResult = openArchiveDialog.ShowDialog();
                 this.StartPosition = FormStartPosition.CenterScreen;
@@ -102,7 +102,7 @@ namespace Updater
                 Environment.Exit(0);
             }
 
-            if (SILENT_MODE == global::Updater.SILENT_MODE.FROMFILE)
+            if (SILENT_MODE == SILENT_MODE.FROMFILE)
             {
                 infoLabel.Text = LocRM.GetString("strUpdateFromFile");
             }
@@ -162,22 +162,13 @@ namespace Updater
 
         private void CheckInternetConnection()
         {
-            if (SILENT_MODE != global::Updater.SILENT_MODE.FROMFILE)
+            if (SILENT_MODE != SILENT_MODE.FROMFILE)
             {
-                if (Updater.ConnectionExists())
+                if (!Updater.ConnectionExists())
                 {
-                }
-                else
-                {
-                    if (SILENT_MODE == global::Updater.SILENT_MODE.FROMFILE)
-                    {
-                    }
-                    else
-                    {
-                        TopMost = false;
-                        MessageBox.Show(LocRM.GetString("strConnectToServerProblem"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        Environment.Exit(0);
-                    }
+                    TopMost = false;
+                    MessageBox.Show(LocRM.GetString("strConnectToServerProblem"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Environment.Exit(0);
                 }
             }
         }
@@ -661,7 +652,7 @@ namespace Updater
 
         private void startBtn_Click(object sender, EventArgs e)
         {
-            if (SILENT_MODE != global::Updater.SILENT_MODE.FROMFILE)
+            if (SILENT_MODE != SILENT_MODE.FROMFILE)
             {
                 startBtn.Enabled = false;
 
@@ -685,7 +676,7 @@ namespace Updater
              try
             {
                 bool result;
-                if (SILENT_MODE == global::Updater.SILENT_MODE.FROMFILE)
+                if (SILENT_MODE == SILENT_MODE.FROMFILE)
                 {
                   result  = UpdateApplicationFromFile();
                 }
