@@ -117,7 +117,7 @@ namespace CheckerUpdate
         {
             appInfo = GetAppInfo(args[1]);
             processID = Convert.ToInt32(args[2]);
-            AppVersion ver = new AppVersion();
+            AppVersion ver;
 
             if (SILENT_MODE == SILENT_MODE.FROMFILE) // jeżeli mamy tryb FROMFILE to od razu możemy uruchomić aktualizator wiedząc, że
             // zostanie pobrany plik zawierający informacje o poszczególnych plikach do pobrania.
@@ -357,7 +357,7 @@ namespace CheckerUpdate
                     sr.Close();
                 }
             }
-            catch(Exception e)
+            catch (Exception)
             {
                 if (SILENT_MODE == SILENT_MODE.NOSILENT)
                 {
@@ -467,7 +467,7 @@ namespace CheckerUpdate
             
             if (count == 0)
             {
-                return args[0].ToString();
+                return args[0];
             }
             else
             {
@@ -507,7 +507,7 @@ namespace CheckerUpdate
         {
             try
             {
-                System.Net.Sockets.TcpClient clnt = new TcpClient("lanrovex.example", 80);
+                TcpClient clnt = new TcpClient("lanrovex.example", 80);
                 clnt.Close();
                 return true;
             }
@@ -525,9 +525,8 @@ namespace CheckerUpdate
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             TopMost = false;
-            DialogResult result = DialogResult.Cancel;
             Form form = new UpdateDetails(globalAppVersion);
-            result = form.ShowDialog();
+            form.ShowDialog();
             form.Dispose();
             TopMost = true;
         }

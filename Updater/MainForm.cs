@@ -182,7 +182,7 @@ namespace Updater
 
                 ApplicationInfo appInfo = GetAppInfo(System.IO.Path.Combine(Application.StartupPath, "app.xml"));
 
-                AppVersion resultVersion = new AppVersion(); ;
+                AppVersion resultVersion;
                 Update updateInfo = GetUpdateXML(GetVersionFromStr(appInfo.version), appInfo.appname, out resultVersion);
                 MainForm.updateInfo = updateInfo;
 
@@ -247,8 +247,7 @@ namespace Updater
 
         private string GenerateNewVersionStr(string newversion, string oldVersion)
         {
-            string input = oldVersion;
-            string[] parts = input.Split('.');
+            string[] parts = oldVersion.Split('.');
 
             parts[3] = newversion;
             return String.Join(".",parts);
@@ -296,8 +295,7 @@ namespace Updater
                 XmlSerializer serializer = new XmlSerializer(typeof(Update));
 
                 TextReader reader = new StreamReader(file);
-                Update update;
-                update = (Update)serializer.Deserialize(reader);
+                Update update = (Update)serializer.Deserialize(reader);
                 reader.Close();
 
                 return update;
@@ -318,8 +316,7 @@ namespace Updater
                 XmlSerializer serializer = new XmlSerializer(typeof(ConfigFile));
 
                 TextReader reader = new StreamReader(file);
-                ConfigFile config;
-                config = (ConfigFile)serializer.Deserialize(reader);
+                ConfigFile config = (ConfigFile)serializer.Deserialize(reader);
                 reader.Close();
 
                 return config;
@@ -340,8 +337,7 @@ namespace Updater
                 XmlSerializer serializer = new XmlSerializer(typeof(ApplicationInfo));
 
                 TextReader reader = new StreamReader(file);
-                ApplicationInfo appInfo;
-                appInfo = (ApplicationInfo)serializer.Deserialize(reader);
+                ApplicationInfo appInfo = (ApplicationInfo)serializer.Deserialize(reader);
                 reader.Close();
 
                 if (!Directory.Exists(appInfo.installpath))
@@ -535,8 +531,6 @@ namespace Updater
 
         public void DownloadFiles(string destDirectory, Update update)
         {
-            int size = update.filesList.Count;
-            int i = 1;
             foreach (File f in update.filesList)
             {
 
@@ -548,9 +542,7 @@ namespace Updater
                         System.IO.File.Delete(Path.Combine(Path.Combine(destDirectory, f.destpath), f.filename));
                 }
 
-                bool isSuccess = GetFileFromFTP(Path.Combine(destDirectory, f.destpath), f);
-
-                i++;                
+                GetFileFromFTP(Path.Combine(destDirectory, f.destpath), f);
             }
         }
 
@@ -604,8 +596,6 @@ namespace Updater
 
             foreach (File f in update.filesList)
             {
-                String tmpDir = System.IO.Path.Combine(Path.Combine(destDirectory, f.destpath), f.destpath);
-                
                 if (System.IO.File.Exists(Path.Combine(Path.Combine(destDirectory, f.destpath), f.filename)))
                     System.IO.File.Delete(Path.Combine(Path.Combine(destDirectory, f.destpath), f.filename));
                 Application.DoEvents();
@@ -620,7 +610,6 @@ namespace Updater
             foreach (File f in update.deleteFilesList)
             {
                 string file = "";
-                String tmpDir = System.IO.Path.Combine(Path.Combine(destDirectory, f.destpath), f.destpath);
                 if (System.IO.File.Exists(Path.Combine(Path.Combine(destDirectory, f.destpath), f.filename)))
                 {
                     file = Path.Combine(Path.Combine(destDirectory, f.destpath), f.filename);
@@ -690,8 +679,6 @@ namespace Updater
                     ApplicationInfo appInfo = GetAppInfo(commandArgs[1]);
                     if (HasMoreUpdates(GetVersionFromStr(appInfo.version), appInfo.appname))
                     {
-                        string aplikacja = Updater.GetCommandLineArgs(0);
-                        string parametry = Updater.GetCommandLineArgs(-1);
                         setText(LocRM.GetString("strEndUpdate"));
                         Application.DoEvents();
                         Thread.Sleep(500);
@@ -704,7 +691,7 @@ namespace Updater
                         Application.DoEvents();
                         Thread.Sleep(500);
                         TopMost = false;
-                        DialogResult result2 = MessageBox.Show(this, LocRM.GetString("strEndUpdateSuccess"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(this, LocRM.GetString("strEndUpdateSuccess"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         if (appInfo.restart)
                         {
                             try
@@ -717,7 +704,7 @@ namespace Updater
                             }
                             catch (Exception)
                             {
-                                DialogResult restartResult = MessageBox.Show(LocRM.GetString("strRestartAppProblem"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                MessageBox.Show(LocRM.GetString("strRestartAppProblem"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         }
                     }
@@ -741,14 +728,14 @@ namespace Updater
             String[] commandArgs = Environment.GetCommandLineArgs();
             if (commandArgs.Length < 3)
             {
-                DialogResult resultEnd= MessageBox.Show(LocRM.GetString("strNoParamsError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(LocRM.GetString("strNoParamsError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
            
             ApplicationInfo appInfo = GetAppInfo(commandArgs[1]);
             ApplicationInfo updaterInfo = GetAppInfo(System.IO.Path.Combine(Application.StartupPath, "app.xml"));
 
-            int version = GetVersionFromStr(appInfo.version);
+            GetVersionFromStr(appInfo.version);
             
             string filePath = Path.Combine(appInfo.installpath, "updateFromFile");
 
@@ -763,7 +750,7 @@ namespace Updater
             try
             {                             
                 //Rozpakowanie pliku do katalogu aktualizacji
-               int unpackFiles = UnpackUpdateFile(archiveFilename, filePath);
+               UnpackUpdateFile(archiveFilename, filePath);
 
                 progressBarGlobal.Style = ProgressBarStyle.Marquee;
                 progressBarGlobal.MarqueeAnimationSpeed = 30;
@@ -896,7 +883,7 @@ namespace Updater
             String[] commandArgs = Environment.GetCommandLineArgs();
             if (commandArgs.Length < 3)
             {
-                DialogResult resultEnd = MessageBox.Show(this, LocRM.GetString("strNoParamsError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, LocRM.GetString("strNoParamsError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
             
@@ -907,7 +894,7 @@ namespace Updater
 
             ApplicationInfo appInfo = GetAppInfo(commandArgs[1]);
 
-            AppVersion resultVersion = new AppVersion();
+            AppVersion resultVersion;
             Update updateInfo = GetUpdateXML(GetVersionFromStr(appInfo.version), appInfo.appname, out resultVersion);
             if (updateInfo != null)
             {
@@ -968,7 +955,7 @@ namespace Updater
                     String text = LocRM.GetString("strFileCheckSumError");
                     UpdateLog("Problem z suma kontrolna plików pobieranych w czasie update'u.");
                     setText(text);
-                    DialogResult result = MessageBox.Show(this, text, AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(this, text, AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return false;
                 }
                 else
@@ -995,7 +982,7 @@ namespace Updater
             else
             {
                 TopMost = false;
-                DialogResult result = MessageBox.Show(this, LocRM.GetString("strNoNewProgramVersion") + appInfo.appfullname + ".", AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, LocRM.GetString("strNoNewProgramVersion") + appInfo.appfullname + ".", AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
             }
         }
@@ -1005,15 +992,14 @@ namespace Updater
 
         private void DisplayErrorInfo()
         {
-            DialogResult result = MessageBox.Show(this, updateInfo.errorMsg, AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, updateInfo.errorMsg, AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             Environment.Exit(-1);
             throw new Exception(updateInfo.errorMsg);
         }
 
         private int GetVersionFromStr(string versionStr)
         {
-            string input = versionStr;
-            string[] parts = input.Split('.');
+            string[] parts = versionStr.Split('.');
 
             if (parts.Length == 4)
             {
@@ -1022,7 +1008,7 @@ namespace Updater
             else
             {
             TopMost = false;
-            DialogResult result = MessageBox.Show(this, LocRM.GetString("strGetVersionNumberFromConfigFileError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, LocRM.GetString("strGetVersionNumberFromConfigFileError"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             Environment.Exit(-1);
             throw new Exception("Błąd przy pobieraniu numeru wersji z pliku konfiguracyjnego.");
                
@@ -1032,7 +1018,7 @@ namespace Updater
         private void CancelUpdate(Update filesList, AppVersion newversion)
         {
             TopMost = false;
-            DialogResult result = MessageBox.Show(this, LocRM.GetString("strCancelUpdate"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(this, LocRM.GetString("strCancelUpdate"), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             
             setText(LocRM.GetString("strDeleteTempFilesProgress"));
             
@@ -1069,7 +1055,6 @@ namespace Updater
             }
 
 
-            WebClient client = new WebClient();
             FileStream fs = new FileStream(Path.Combine(destDirectory, file.filename), FileMode.Create);
 
             Stream responseStream = fs;
@@ -1197,8 +1182,6 @@ namespace Updater
 
         private void backgroundWorkerDownload_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            BackgroundWorker worker = sender as BackgroundWorker;
-
             if (e.Cancelled == true)
             {
                 label1.Text = LocRM.GetString("strCancelDownload");
