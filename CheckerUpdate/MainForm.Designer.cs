@@ -74,7 +74,7 @@ namespace CheckerUpdate
             this.updateInfoLabel.BackColor = System.Drawing.Color.Transparent;
             this.updateInfoLabel.Name = "updateInfoLabel";
             this.updateInfoLabel.TabStop = true;
-            this.updateInfoLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.updateInfoLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.updateInfoLabel_LinkClicked);
             // 
             // MainForm
             // 

@@ -522,7 +522,7 @@ namespace CheckerUpdate
             Application.Exit();
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void updateInfoLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             TopMost = false;
             Form form = new UpdateDetails(globalAppVersion);

@@ -1200,7 +1200,7 @@ namespace Updater
         }
 
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (backgroundWorkerDownload.IsBusy)
                 backgroundWorkerDownload.CancelAsync();
@@ -1558,7 +1558,7 @@ private bool checkProgramUpdate(Update update, ApplicationInfo appInfo)
             this.Name = "MainForm";
             this.TopMost = true;
             this.Shown += new System.EventHandler(this.startBtn_Click);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
             this.ResumeLayout(false);
